@@ -13,7 +13,6 @@ namespace PodControl
         private Button OKButton;
         private Label label1;
         private Label label2;
-        private System.ComponentModel.IContainer components = null;
 
         public AboutBox()
         {
@@ -23,15 +22,6 @@ namespace PodControl
         private void OKButton_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -12,7 +12,6 @@ namespace PodControl
     {
         private TextBox HelpText;
         private Button DoneHelp;
-        private System.ComponentModel.IContainer components = null;
 
         public HelpForm()
         {
@@ -22,15 +21,6 @@ namespace PodControl
         private void DoneHelp_Click(object sender, EventArgs e)
         {
             Close();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
