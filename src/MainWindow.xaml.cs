@@ -94,12 +94,12 @@ namespace PodControl
         /* BOGUS Check */
         private bool CheckIP(string ip, int pod)
         {
-            // An address is accepted only with at least four dot-separated parts, each parsing as
+            // An address is accepted only with exactly four dot-separated parts, each parsing as
             // a byte from 0 to 255. Errors are shown under the matching pod.
             bool badIP = false;
 
             var items = ip.Split('.');
-            if (items.Length < 4)
+            if (items.Length != 4)
             {
                 badIP = true;
             }
@@ -930,6 +930,10 @@ namespace PodControl
                 /* Address can't be resolved - Ping can't do anything with it */
                 return false;
             }
+            finally
+            {
+                pinger.Dispose();
+            }
 
             return false;
         }
@@ -1244,90 +1248,102 @@ namespace PodControl
         }
 
         /// <summary>
+        /// Reads another pod's box. Empty or partly typed text gives null, which equals no address.
+        /// </summary>
+        private static IPAddress ParseBoxIP(string text)
+        {
+            IPAddress ipo;
+
+            if (IPAddress.TryParse(text, out ipo))
+                return ipo;
+            return null;
+        }
+
+        /// <summary>
         /// Compares the address with the other seven pods' boxes, skipping the pod's own box.
         /// </summary>
         public bool IsIPUsed(IPAddress iptest, int num)
         {
             if (num == 0)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
             else if (num == 1)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
             else if (num == 2)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
             else if (num == 3)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
             else if (num == 4)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
             else if (num == 5)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
 
             else if (num == 6)
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress8.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress8.Text))) return true;
             }
             else
             {
-                if (iptest.Equals(IPAddress.Parse(IPAddress1.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress2.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress3.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress4.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress5.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress6.Text))) return true;
-                if (iptest.Equals(IPAddress.Parse(IPAddress7.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress1.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress2.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress3.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress4.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress5.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress6.Text))) return true;
+                if (iptest.Equals(ParseBoxIP(IPAddress7.Text))) return true;
             }
             return false;
         }
