@@ -6,7 +6,7 @@ namespace PodControl
 {
 
     /// <summary>
-    /// Dialog that sets or clears the shared all-pods flags in ours; it only raises flags and never
+    /// Dialog that sets or clears the all-pods flags in SharedFlags; it only raises flags and never
     /// acts on a pod itself.
     /// </summary>
     public class FloatAllForm : Form
@@ -26,7 +26,7 @@ namespace PodControl
 
             // Only one action is offered at a time: with any pod floating, Reset must come before
             // Float, as label1 tells the user.
-            if (ours.ActiveFloats > 0) 
+            if (SharedFlags.ActiveFloats > 0) 
             {
                 ResetAll.Enabled = true;
                 FloatAll.Enabled = false;
@@ -42,7 +42,7 @@ namespace PodControl
         private void FloatAll_Click(object sender, EventArgs e)
         {
             // Sets the flag to 1 and never clears it here, so whatever reads it must reset it.
-            ours.AllFloating = 1;
+            SharedFlags.AllFloating = 1;
             FloatAll.Enabled = false;
             ResetAll.Enabled = true;
         }
@@ -51,7 +51,7 @@ namespace PodControl
         {
             // Setting this does not clear AllFloating; both flags can be 1 at once after Float
             // then Reset.
-            ours.AllReset = 1;
+            SharedFlags.AllReset = 1;
             FloatAll.Enabled = true;
             ResetAll.Enabled = false;
         }

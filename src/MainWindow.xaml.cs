@@ -449,7 +449,7 @@ namespace PodControl
             }
 
             /* This Deals with Float Change */
-            if (ours.AllFloating > 0)
+            if (SharedFlags.AllFloating > 0)
             {
                 // A stopped pod gets one click, which starts it. A running pod gets two clicks,
                 // stop then start, so its session restarts from zero.
@@ -527,11 +527,11 @@ namespace PodControl
 
                 // The request is cleared after one pass, so a float is applied only once per
                 // request.
-                ours.AllFloating = 0;
+                SharedFlags.AllFloating = 0;
             }
 
             // Only running pods are clicked, because a click on a stopped pod would start it.
-            if (ours.AllReset > 0)
+            if (SharedFlags.AllReset > 0)
             {
                 if (started[0] == true)
                 {
@@ -573,7 +573,7 @@ namespace PodControl
                     POD8start_Click(this.StartDuration_8, new RoutedEventArgs());
                 }
 
-                ours.AllReset = 0;
+                SharedFlags.AllReset = 0;
             }
 
             /* Going through pods */
@@ -723,7 +723,7 @@ namespace PodControl
             }
             // ActiveFloats is the number of pods whose sessions were still running when they were
             // checked on this tick. A pod that ends on this tick is counted too.
-            ours.ActiveFloats = activeCount;
+            SharedFlags.ActiveFloats = activeCount;
         }
 
 

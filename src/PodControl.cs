@@ -10,7 +10,7 @@ namespace PodControl
     /// Static flags shared between the dialog and the rest of the program; 0 means off, 1 means
     /// set.
     /// </summary>
-    public class ours
+    public class SharedFlags
     {
         /// <summary>
         /// Starts at 0 like the others, since static int fields default to 0.

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
-// The dialogs share the static flags in ours, so the tests run one at a time.
+// The dialogs share the static flags in SharedFlags, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PodControl.Tests
@@ -16,9 +16,9 @@ namespace PodControl.Tests
 
         static void ResetFlags()
         {
-            ours.AllFloating = 0;
-            ours.AllReset = 0;
-            ours.ActiveFloats = 0;
+            SharedFlags.AllFloating = 0;
+            SharedFlags.AllReset = 0;
+            SharedFlags.ActiveFloats = 0;
         }
 
         [Fact]
@@ -32,13 +32,13 @@ namespace PodControl.Tests
                 Assert.False(Find(form, "ResetAll").Enabled);
 
                 ((Button)Find(form, "FloatAll")).PerformClick();
-                Assert.Equal(1, ours.AllFloating);
-                Assert.Equal(0, ours.AllReset);
+                Assert.Equal(1, SharedFlags.AllFloating);
+                Assert.Equal(0, SharedFlags.AllReset);
                 Assert.False(Find(form, "FloatAll").Enabled);
                 Assert.True(Find(form, "ResetAll").Enabled);
 
                 ((Button)Find(form, "ResetAll")).PerformClick();
-                Assert.Equal(1, ours.AllReset);
+                Assert.Equal(1, SharedFlags.AllReset);
                 Assert.True(Find(form, "FloatAll").Enabled);
 
                 ((Button)Find(form, "DoneAll")).PerformClick();
@@ -51,7 +51,7 @@ namespace PodControl.Tests
         public void FloatAllOffersOnlyResetWhilePodsAreFloating()
         {
             ResetFlags();
-            ours.ActiveFloats = 2;
+            SharedFlags.ActiveFloats = 2;
             using (var form = new FloatAllForm())
             {
                 form.Show();
