@@ -435,8 +435,8 @@ namespace PodControl
         /*            and/or Reset all Pods IP attachments are done here */
         private void OnTimedEvent1(object source, EventArgs e)
         {
-            char oldval1, oldval2;
-            string res, ip;
+            char relay1, relay2;
+            string res, reading;
             int activeCount = 0;
 
             if (TestModeItem.IsChecked)
@@ -588,14 +588,14 @@ namespace PodControl
                     if (started[pod] == true)
                     {
                         activeCount++;
-                        // oldval1 and oldval2 are the relay 1 and relay 2 states sent to the pod,
+                        // relay1 and relay2 are the relay states sent to the pod,
                         // as '1' or '0'. Relay 1 is on for the whole session. Relay 2 follows the
                         // Audio box as last set by the button or by the pod's own reply.
-                        oldval1 = '1';
+                        relay1 = '1';
                         if (R2Val.Text == "ON")
-                            oldval2 = '1';
+                            relay2 = '1';
                         else
-                            oldval2 = '0';
+                            relay2 = '0';
                         ThisTime.Background = Brushes.LightGreen;
 
                         // The guard keeps the warning threshold from going below zero for
@@ -608,8 +608,8 @@ namespace PodControl
                             if (Timer[pod] >= CurrTimeOut[pod] * MConst - (MConst * 5))
                             {
                                 ThisTime.Background = Brushes.Yellow;
-                                oldval1 = '1';
-                                oldval2 = '1';
+                                relay1 = '1';
+                                relay2 = '1';
                             }
                         }
 
@@ -621,8 +621,8 @@ namespace PodControl
                             ThisStart.Content = "Start";
                             ThisStart.Foreground = Brushes.Black;
                             Timer[pod] = 0;
-                            oldval1 = '0';
-                            oldval2 = '0';
+                            relay1 = '0';
+                            relay2 = '0';
                             started[pod] = false;
                         }
                     }
@@ -631,7 +631,7 @@ namespace PodControl
                         ThisTime.Background = Brushes.White;
                         // Both relays are sent off on every tick while a pod is idle, so any state
                         // left on a reachable idle pod is cleared within 2 seconds.
-                        oldval1 = oldval2 = '0';
+                        relay1 = relay2 = '0';
                     }
                    
                     /* Audio and Relay Checks */
@@ -640,35 +640,35 @@ namespace PodControl
                         /* Send the URI Request */
                         if (pod == 0)
                         {
-                            res = wb0.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb0.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else if (pod == 1)
                         {
-                            res = wb1.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb1.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else if (pod == 2)
                         {
-                            res = wb2.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb2.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else if (pod == 3)
                         {
-                            res = wb3.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb3.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else if (pod == 4)
                         {
-                            res = wb4.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb4.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else if (pod == 5)
                         {
-                            res = wb5.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb5.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else if (pod == 6)
                         {
-                            res = wb6.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb6.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
                         else
                         {
-                            res = wb7.GetURLData(IPtoUse[pod], oldval1, oldval2);
+                            res = wb7.GetURLData(IPtoUse[pod], relay1, relay2);
                         }
 
                         // A null reply marks the pod as unable to communicate. Start clicks are
@@ -677,24 +677,24 @@ namespace PodControl
                         {
                             // The pod reports Temperature1 in Celsius and it is shown in
                             // Fahrenheit. A blank value leaves the last reading on screen.
-                            ip = CtoF(this.ParseOurXML("Monitor/Temperature1", res));
-                            if (ip != "")
+                            reading = CtoF(this.ParseOurXML("Monitor/Temperature1", res));
+                            if (reading != "")
                             {
-                                T.Text = ip;
+                                T.Text = reading;
                             }
 
-                            ip = this.ParseOurXML("Monitor/Relay1", res);
-                            if (ip != "")
+                            reading = this.ParseOurXML("Monitor/Relay1", res);
+                            if (reading != "")
                             {
-                                R1Val.Text = ip;
+                                R1Val.Text = reading;
                             }
 
-                            ip = this.ParseOurXML("Monitor/Relay2", res);
-                            if (ip != "")
+                            reading = this.ParseOurXML("Monitor/Relay2", res);
+                            if (reading != "")
                             {
                                 // The pod's reported Relay2 state replaces the Audio box text, so
                                 // the next tick sends that reported state back to the pod.
-                                R2Val.Text = ip;
+                                R2Val.Text = reading;
                             }
                         }
                         else
