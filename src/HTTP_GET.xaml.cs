@@ -31,9 +31,8 @@ namespace PodControl
                 }
 
                 // If WebRequest.Create failed, the inner constructor has already shown a message
-                // and left request null, so this call throws.
-                string response = myRequest.GetResponse();
-                return response;
+                // and left request null, so this call returns null.
+                return myRequest.GetResponse();
             }
             // Null only when no address was given.
             return null;
@@ -104,10 +103,9 @@ namespace PodControl
                 
                 if (request != null)
                 {
-                    string pdata = data;
                     try
                     {
-                        bytes = Encoding.UTF8.GetBytes(pdata);
+                        bytes = Encoding.UTF8.GetBytes(data);
                     }
                     catch (Exception e2)
                     {

@@ -85,10 +85,7 @@ namespace PodControl
             // Hours are also taken modulo 60, so the shown hours wrap at 60.
             hours = val % 60;
 
-            string dateD;
-
-            dateD = hours.ToString("D2") + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2");
-            return dateD;
+            return hours.ToString("D2") + ":" + minutes.ToString("D2") + ":" + seconds.ToString("D2");
         }
 
         /* BOGUS Check */
@@ -1127,7 +1124,6 @@ namespace PodControl
 
         private void Audio_Click_1(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             // Only the Audio box text changes here. The next 2 second tick reads it and sends it
             // to the pod as the relay 2 state.
             if (R2Val_1.Text == "OFF")
@@ -1138,7 +1134,6 @@ namespace PodControl
 
         private void Audio_Click_2(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_2.Text == "OFF")
                 R2Val_2.Text = "ON";
             else
@@ -1147,7 +1142,6 @@ namespace PodControl
 
         private void Audio_Click_3(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_3.Text == "OFF")
                 R2Val_3.Text = "ON";
             else
@@ -1156,7 +1150,6 @@ namespace PodControl
 
         private void Audio_Click_4(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_4.Text == "OFF")
                 R2Val_4.Text = "ON";
             else
@@ -1165,7 +1158,6 @@ namespace PodControl
 
         private void Audio_Click_5(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_5.Text == "OFF")
                 R2Val_5.Text = "ON";
             else
@@ -1174,7 +1166,6 @@ namespace PodControl
 
         private void Audio_Click_6(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_6.Text == "OFF")
                 R2Val_6.Text = "ON";
             else
@@ -1183,7 +1174,6 @@ namespace PodControl
 
         private void Audio_Click_7(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_7.Text == "OFF")
                 R2Val_7.Text = "ON";
             else
@@ -1192,7 +1182,6 @@ namespace PodControl
 
         private void Audio_Click_8(object sender, RoutedEventArgs e)
         {
-            Button ThisButton = (Button)sender;
             if (R2Val_8.Text == "OFF")
                 R2Val_8.Text = "ON";
             else
@@ -1351,8 +1340,7 @@ namespace PodControl
         public int GetRegDuration(int num)
         {
             // -1 is returned when no duration is stored, which the constructor replaces with 90.
-            int timeout = (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PodControl", "Duration" + num, -1);
-            return timeout;
+            return (int)Registry.GetValue("HKEY_CURRENT_USER\\Software\\PodControl", "Duration" + num, -1);
         }
 
         public string GetRegIP(int num)
