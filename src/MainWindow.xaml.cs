@@ -285,7 +285,7 @@ namespace PodControl
 
             // The MConst value set here is replaced on every 2 second tick from the Test Mode
             // check.
-            Version.Text = "Ver 0.9.4";
+            Version.Text = StrtButtonLabels.ThisVer;
             if (TestModeItem.IsChecked)
             {
                 MConst = 1;
